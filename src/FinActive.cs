@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class FinActive : MonoBehaviour {
+	public GameObject newss;
+	public Finish_Check FinChek;
+	public GameObject act;
+	void OnTriggerEnter(Collider other) {
+		if(act==null){
+				// With no act object assigned, the first player or bot arrival enables newss and
+				// removes this trigger.
+				if((other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player"))||(other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("bot_car"))){
+			newss.SetActive(true);
+				Destroy(gameObject);
+				}
+				}
+				
+		// A bot always triggers newss, whether or not act is set.
+		if((other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("bot_car"))){
+			newss.SetActive(true);
+				Destroy(gameObject);
+				}
+	}
+}
