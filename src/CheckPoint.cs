@@ -33,7 +33,8 @@ public class CheckPoint : MonoBehaviour {
 			// The collider is expected three levels below an object named Player; a shallower
 			// hierarchy throws here.
 			if(other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player")){
-			finCheck.Check_Pos++;
+			// Set, not added to: at the last checkpoint the block above has already moved it on.
+			finCheck.Check_Pos=num;
 			strGame.PlayerPos=PlayerPos;
 				setNow=true;
 					upPoint=true;

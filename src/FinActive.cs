@@ -5,6 +5,10 @@ public class FinActive : MonoBehaviour {
 	public Finish_Check FinChek;
 	public GameObject act;
 	void OnTriggerEnter(Collider other) {
+		// The player going through the finish tells Finish_Check that the race may end.
+		if(other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player")){
+			FinChek.nowfinish=true;
+			}
 		if(act==null){
 				// With no act object assigned, the first player or bot arrival enables newss and
 				// removes this trigger.

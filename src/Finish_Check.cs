@@ -37,45 +37,45 @@ public class Finish_Check : MonoBehaviour {
 						switch(Application.loadedLevelName)
 						{
 							case "EightRace":
-							// An unset key reads as 0, and no timer can be below 0, so the first
-							// finish on a track never gets saved.
-							if (PlayerPrefs.GetFloat("EightRaceFloat") > strGame.timer)
+							// An unset key reads as infinity, so any time beats it and the first
+							// finish on a track is saved.
+							if (PlayerPrefs.GetFloat("EightRaceFloat", Mathf.Infinity) > strGame.timer)
 							{
 								PlayerPrefs.SetFloat("EightRaceFloat", strGame.timer);
 
 
 								// Pads seconds to two digits, so 2 minutes and 7.4 seconds is
-								// stored as 2:07. At 59.6 seconds the rounding gives 60, which is
-								// shown as 2:60.
-								if (Mathf.RoundToInt(strGame.seconds)<10)
+								// stored as 2:07. The seconds are floored, so 59.6 seconds shows
+								// as 59, never 60.
+								if (Mathf.FloorToInt(strGame.seconds)<10)
 								{
 									zeroPoint = "0";
 								}
 								else { zeroPoint=string.Empty; }
-								PlayerPrefs.SetString("EightRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.RoundToInt(strGame.seconds));
+								PlayerPrefs.SetString("EightRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.FloorToInt(strGame.seconds));
 
 							}
 							break;
 
 							case "SecondRace":
-							if (PlayerPrefs.GetFloat ("SecondRaceFloat")>strGame.timer){
+							if (PlayerPrefs.GetFloat ("SecondRaceFloat", Mathf.Infinity)>strGame.timer){
 								PlayerPrefs.SetFloat("SecondRaceFloat", strGame.timer);
-									if (Mathf.RoundToInt(strGame.seconds)<10){
+									if (Mathf.FloorToInt(strGame.seconds)<10){
 							zeroPoint = "0";
 							}
 							else { zeroPoint=string.Empty; }
-							PlayerPrefs.SetString("SecondRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.RoundToInt(strGame.seconds)); 
+							PlayerPrefs.SetString("SecondRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.FloorToInt(strGame.seconds)); 
 								}
 							break;
 
 							case "ThirdRace":
-							if (PlayerPrefs.GetFloat ("ThirdRaceFloat")>strGame.timer){
+							if (PlayerPrefs.GetFloat ("ThirdRaceFloat", Mathf.Infinity)>strGame.timer){
 								PlayerPrefs.SetFloat("ThirdRaceFloat", strGame.timer);
-									if (Mathf.RoundToInt(strGame.seconds)<10){
+									if (Mathf.FloorToInt(strGame.seconds)<10){
 							zeroPoint = "0";
 							}
 							else { zeroPoint=string.Empty; }
-							PlayerPrefs.SetString("ThirdRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.RoundToInt(strGame.seconds)); 
+							PlayerPrefs.SetString("ThirdRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.FloorToInt(strGame.seconds)); 
 								}
 							break;
 						}
@@ -103,40 +103,40 @@ public class Finish_Check : MonoBehaviour {
 						switch(Application.loadedLevelName)
 						{
 							case "EightRace":
-							if (PlayerPrefs.GetFloat("EightRaceFloat") > strGame.timer)
+							if (PlayerPrefs.GetFloat("EightRaceFloat", Mathf.Infinity) > strGame.timer)
 							{
 								PlayerPrefs.SetFloat("EightRaceFloat", strGame.timer);
 
 
-								if (Mathf.RoundToInt(strGame.seconds)<10)
+								if (Mathf.FloorToInt(strGame.seconds)<10)
 								{
 									zeroPoint = "0";
 								}
 								else { zeroPoint=string.Empty; }
-								PlayerPrefs.SetString("EightRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.RoundToInt(strGame.seconds));
+								PlayerPrefs.SetString("EightRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.FloorToInt(strGame.seconds));
 
 							}
 							break;
 
 							case "SecondRace":
-							if (PlayerPrefs.GetFloat ("SecondRaceFloat")>strGame.timer){
+							if (PlayerPrefs.GetFloat ("SecondRaceFloat", Mathf.Infinity)>strGame.timer){
 								PlayerPrefs.SetFloat("SecondRaceFloat", strGame.timer);
-									if (Mathf.RoundToInt(strGame.seconds)<10){
+									if (Mathf.FloorToInt(strGame.seconds)<10){
 							zeroPoint = "0";
 							}
 							else { zeroPoint=string.Empty; }
-							PlayerPrefs.SetString("SecondRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.RoundToInt(strGame.seconds)); 
+							PlayerPrefs.SetString("SecondRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.FloorToInt(strGame.seconds)); 
 								}
 							break;
 
 							case "ThirdRace":
-							if (PlayerPrefs.GetFloat ("ThirdRaceFloat")>strGame.timer){
+							if (PlayerPrefs.GetFloat ("ThirdRaceFloat", Mathf.Infinity)>strGame.timer){
 								PlayerPrefs.SetFloat("ThirdRaceFloat", strGame.timer);
-									if (Mathf.RoundToInt(strGame.seconds)<10){
+									if (Mathf.FloorToInt(strGame.seconds)<10){
 							zeroPoint = "0";
 							}
 							else { zeroPoint=string.Empty; }
-							PlayerPrefs.SetString("ThirdRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.RoundToInt(strGame.seconds)); 
+							PlayerPrefs.SetString("ThirdRaceFloatStr", strGame.minutes + ":" + zeroPoint+ Mathf.FloorToInt(strGame.seconds)); 
 								}
 							break;
 						}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarInfo : MonoBehaviour {
+	public int CarID;
+}

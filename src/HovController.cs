@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HovController : MonoBehaviour {
+	public float vertical;
+
+	void Update () {
+		vertical = Input.GetAxis("Vertical");
+	}
+}
