@@ -109,9 +109,8 @@ public class RaceTests
 	{
 		StartGame game = Scene.Race(2);
 		Scene.Checks.Check_Out = 5;
-		CheckPoint first = Scene.Trigger<CheckPoint>("cp1", 100), second = Scene.Trigger<CheckPoint>("cp2", 200);
-		first.num = 1;
-		second.num = 2;
+		CheckPoint[] points = Scene.CheckPoints();
+		CheckPoint first = points[0], second = points[1];
 		Engine.Run(0.1f);
 		for (int i = 0; i < 3; i++) Scene.Drive(Craft("bot_car", 0), 200);
 		Assert.Equal(2, second.PlayerPos);
@@ -129,9 +128,7 @@ public class RaceTests
 	static StartGame FinishAt(float time)
 	{
 		StartGame game = Scene.Race();
-		var line = Scene.Trigger<FinActive>("Finish", 300);
-		line.FinChek = Scene.Checks;
-		line.newss = Make("newss");
+		Scene.FinishLine(300);
 		Engine.Run(3.1f);
 		game.timer = time;
 		Scene.Drive(Scene.Player, 300);
@@ -159,14 +156,9 @@ public class RaceTests
 		Finish_Check checks = Scene.Checks;
 		checks.fin = true;
 		checks.Check_Out = 5;
-		checks.Finish = Make("Finish", 300);
-		Box(checks.Finish, 4, 4, 4, true);
-		var line = checks.Finish.AddComponent<FinActive>();
-		line.FinChek = checks;
-		line.newss = Make("newss");
+		checks.Finish = Scene.FinishLine(300).gameObject;
 		checks.Finish.SetActive(false);
-		Scene.Trigger<CheckPoint>("cp1", 100).num = 1;
-		Scene.Trigger<CheckPoint>("cp2", 200).num = 2;
+		Scene.CheckPoints();
 		Engine.Run(3.1f);
 		Scene.Drive(Scene.Player, 300);
 		Scene.Drive(Scene.Player, 100);
@@ -194,11 +186,9 @@ public class RaceTests
 		Finish_Check checks = Scene.Checks;
 		checks.newFin = true;
 		checks.Check_Out = 2;
-		var line = Scene.Trigger<FinActive>("Finish", 300);
-		line.FinChek = checks;
-		line.act = line.newss = Make("newss");
-		Scene.Trigger<CheckPoint>("cp1", 100).num = 1;
-		Scene.Trigger<CheckPoint>("cp2", 200).num = 2;
+		FinActive line = Scene.FinishLine(300);
+		line.act = line.newss;
+		Scene.CheckPoints();
 		Engine.Run(3.1f);
 		Scene.Drive(Scene.Player, 300);
 		Scene.Drive(Scene.Player, 100);
@@ -213,9 +203,8 @@ public class RaceTests
 	public void FinishTriggerShowsItsObjectForTheFirstCraftOrOnlyBotsWhenActIsSet()
 	{
 		Scene.Race();
-		var line = Scene.Trigger<FinActive>("Finish", 300);
-		line.FinChek = Scene.Checks;
-		(line.newss = Make("newss")).SetActive(false);
+		FinActive line = Scene.FinishLine(300);
+		line.newss.SetActive(false);
 		line.act = Make("act");
 		Engine.Run(0.1f);
 		Scene.Drive(Scene.Player, 300);
@@ -226,9 +215,8 @@ public class RaceTests
 		Assert.True(line == null);
 
 		Scene.Race();
-		line = Scene.Trigger<FinActive>("Finish", 300);
-		line.FinChek = Scene.Checks;
-		(line.newss = Make("newss")).SetActive(false);
+		line = Scene.FinishLine(300);
+		line.newss.SetActive(false);
 		Engine.Run(0.1f);
 		Scene.Drive(Scene.Player, 300);
 		Assert.True(line.newss.activeSelf);

@@ -44,6 +44,22 @@ static class Scene
 		return o.AddComponent<T>();
 	}
 
+	// The finish line's trigger, joined to "checks", with the object it shows.
+	public static FinActive FinishLine(float x)
+	{
+		var line = Trigger<FinActive>("Finish", x);
+		line.FinChek = Checks;
+		line.newss = Make("newss");
+		return line;
+	}
+
+	public static CheckPoint[] CheckPoints() => new[] { 1, 2 }.Select(n =>
+	{
+		var point = Trigger<CheckPoint>("cp" + n, 100 * n);
+		point.num = n;
+		return point;
+	}).ToArray();
+
 	// Moves a craft onto a spot and plays a frame, so that triggers there see it arrive.
 	public static void Drive(GameObject craft, float x)
 	{
