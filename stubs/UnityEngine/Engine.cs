@@ -66,7 +66,7 @@ namespace UnityEngine
 
 		static void Each(string message)
 		{
-			foreach (MonoBehaviour b in Live()) if (b.enabled && b.started && !b.destroyed) Call(b, message, null);
+			foreach (MonoBehaviour b in Live()) if (b.enabled && b.started) Call(b, message, null);
 		}
 
 		// A behaviour added by the host wakes at the next frame; one added by a script, at once.
