@@ -54,17 +54,17 @@ public class AudioController : MonoBehaviour
         }
 
       // Later touches overwrite earlier ones, so a double tap found anywhere in the touch list
-      // wins for this step.
+      // wins for this step. Only a touch that begins this step counts, so a held finger taps once.
       foreach (Touch t in Input.touches)
 	  {
-		if(t.tapCount==1){
+		if(t.tapCount==1&&t.phase==TouchPhase.Began){
 		Ray ray=Camera.main.ScreenPointToRay(t.position);
 			if(Physics.Raycast(ray,out hitInfo,maxRayDist)){
               cnt=1;
 			 }
         }
 		
-		if(t.tapCount==2){
+		if(t.tapCount==2&&t.phase==TouchPhase.Began){
 		Ray ray=Camera.main.ScreenPointToRay(t.position);
 			if(Physics.Raycast(ray,out hitInfo,maxRayDist)){
               cnt=2;
@@ -73,15 +73,18 @@ public class AudioController : MonoBehaviour
         
 	  }
       
-      // While cnt stays set, a new coroutine starts every physics step, each sending the tap
-      // message again until its 0.5 s delay resets cnt.
+      // cnt is cleared as its coroutine starts, so each tap sends its message once; a double
+      // tap also starts a boost, which ends itself after 3 s.
       if (cnt == 1)
       {
+          cnt = 0;
           StartCoroutine("TouchDelay1");
       }
       if (cnt == 2)
       {
+          cnt = 0;
           StartCoroutine("TouchDelay2");
+          NitroActive();
           nitro = true;
       }
 

@@ -24,7 +24,7 @@ public class CheckPoint : MonoBehaviour {
 	
 		// Only the next checkpoint in order counts; num is 1-based relative to Check_Pos.
 		if(finCheck.Check_Pos==num-1){
-		if(finCheck.Check_Pos+1==finCheck.Check_Out){
+		if(finCheck.Check_Pos+1==finCheck.Check_Out&&other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player")){
 		finCheck.Check_Pos++;
 			strGame.PlayerPos=PlayerPos;
 			}

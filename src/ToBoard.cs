@@ -9,7 +9,7 @@ public class ToBoard : MonoBehaviour {
 	
 	
 	void Start () {
-		animation["toDesk"].speed = 1.0f;	
+		animation["toDesk"].speed = -1.0f;	
 	}
 	
 	void LateUpdate () {
@@ -17,7 +17,7 @@ public class ToBoard : MonoBehaviour {
         if (Physics.Raycast(ray, out rayInf1, 100)) {
 			if(rayInf1.collider.name == "Object16" && Input.GetMouseButtonDown(0)) {
 				// The sign of the speed stores the direction, so each click on Object16 reverses
-				// the clip; the first click plays it backward.
+				// the clip; the first click plays it forward, and a backward play starts from the end.
 				if (animation["toDesk"].speed == -1.0f)
 				{
 					animation["toDesk"].speed = 1.0f;
@@ -26,6 +26,7 @@ public class ToBoard : MonoBehaviour {
 				else
 				{
 					animation["toDesk"].speed = -1.0f;
+					animation["toDesk"].time = animation["toDesk"].length;
 					animation.Play("toDesk");
 				}				
 			}

@@ -105,10 +105,10 @@ public class ObjectTests
 		Input.PressMouse(0, new Vector3(640, 360, 0));
 		Engine.Frame();
 		Assert.True(animation.isPlaying);
-		Assert.Equal(-1f, animation["toDesk"].speed);
+		Assert.Equal(1f, animation["toDesk"].speed);
 		Input.PressMouse(0, new Vector3(640, 360, 0));
 		Engine.Frame();
-		Assert.Equal(1f, animation["toDesk"].speed);
+		Assert.Equal(-1f, animation["toDesk"].speed);
 	}
 
 	[Fact]

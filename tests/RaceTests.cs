@@ -79,7 +79,7 @@ public class RaceTests
 	[Fact]
 	public void TapsOnAnObjectWithinReachSendSingleAndDoubleTap()
 	{
-		Scene.Race();
+		StartGame game = Scene.Race();
 		Make("Camera", 0, 0, -10).AddComponent<Camera>();
 		GameObject target = Make("Target", 0, 0, -9.2f);
 		Box(target, 1, 1, 1);
@@ -87,19 +87,27 @@ public class RaceTests
 		Tap(new Vector2(100, 100), 1);
 		Assert.Equal(0, taps.singles + taps.doubles);
 		Tap(new Vector2(640, 360), 1);
-		Assert.True(taps.singles > 0);
+		Assert.Equal(1, taps.singles);
 		Assert.Equal(0, taps.doubles);
 		Engine.Run(1f);
 		Tap(new Vector2(640, 360), 2);
-		Assert.True(taps.doubles > 0);
+		Assert.Equal(1, taps.doubles);
 		Assert.DoesNotContain(Debug.logged, l => l.Contains("receiver") || l.StartsWith("Exception"));
+		// The boost that a double tap starts ends, and the button boosts again.
+		Engine.Run(3f);
+		Input.touches = new[] { new Touch { position = new Vector2(1180, 100) } };
+		Engine.Run(0.1f);
+		Assert.Equal(77f, game.nosPos);
 	}
 
+	// A tap whose touch begins, then stays down for a few frames.
 	static void Tap(Vector2 position, int count)
 	{
 		Engine.Run(0.1f);
 		Input.touches = new[] { new Touch { position = position, tapCount = count } };
 		Engine.Frame();
+		Input.touches[0].phase = TouchPhase.Stationary;
+		Engine.Run(0.06f);
 		Input.touches = none;
 		Engine.Run(0.1f);
 	}
@@ -194,6 +202,8 @@ public class RaceTests
 		Scene.Drive(Scene.Player, 100);
 		Engine.Run(0.1f);
 		Assert.False(game.finish);
+		Scene.Drive(Craft("bot_car", 0), 200);
+		Assert.Equal(1, checks.Check_Pos);
 		Scene.Drive(Scene.Player, 200);
 		Engine.Frame();
 		Assert.True(game.finish);

@@ -44,6 +44,7 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public float speed = 1;
+		public float time, length;
 	}
 
 	public class Animation : Behaviour

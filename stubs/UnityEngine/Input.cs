@@ -7,10 +7,13 @@ namespace UnityEngine
 	public enum KeyCode { None = 0, R = 114 }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
 	public struct Touch
 	{
 		public Vector2 position;
 		public int tapCount;
+		public TouchPhase phase;
 	}
 
 	public static class Screen
