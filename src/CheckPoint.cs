@@ -24,7 +24,7 @@ public class CheckPoint : MonoBehaviour {
 	
 		// Only the next checkpoint in order counts; num is 1-based relative to Check_Pos.
 		if(finCheck.Check_Pos==num-1){
-		if(finCheck.Check_Pos+1==finCheck.Check_Out&&other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player")){
+		if(finCheck.Check_Pos+1==finCheck.Check_Out&&other.collider.gameObject.transform.parent.parent.parent.name==("Player")){
 		finCheck.Check_Pos++;
 			strGame.PlayerPos=PlayerPos;
 			}
@@ -32,7 +32,7 @@ public class CheckPoint : MonoBehaviour {
 			if(!setNow){
 			// The collider is expected three levels below an object named Player; a shallower
 			// hierarchy throws here.
-			if(other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player")){
+			if(other.collider.gameObject.transform.parent.parent.parent.name==("Player")){
 			// Set, not added to: at the last checkpoint the block above has already moved it on.
 			finCheck.Check_Pos=num;
 			strGame.PlayerPos=PlayerPos;
@@ -50,7 +50,7 @@ public class CheckPoint : MonoBehaviour {
 			PlayerPos=0;
 				}
 			}
-		if((other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("bot_car"))||(other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("Player"))){
+		if((other.collider.gameObject.transform.parent.parent.parent.name==("bot_car"))||(other.collider.gameObject.transform.parent.parent.parent.name==("Player"))){
 		if(PlayerPos>PlayerPrefs.GetInt("ManyEmeny")-1){
 			PlayerPos=PlayerPrefs.GetInt("ManyEmeny");
 				}

@@ -16,7 +16,7 @@ public class FinEnemy : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other) {
 				if(active){
-	if((other.collider.gameObject.transform.parent.parent.parent.name.ToString()==("bot_car"))){
+	if((other.collider.gameObject.transform.parent.parent.parent.name==("bot_car"))){
 			// Removes the whole bot four seconds after it crosses.
 			Destroy(other.collider.gameObject.transform.parent.parent.parent.gameObject,4);
 				}
