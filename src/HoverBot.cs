@@ -24,7 +24,7 @@ public class HoverBot : MonoBehaviour
 	private Vector3 intNormal;		
 	private Vector3 finalHovForce, curUpAxis, stabVec;		
 	public LayerMask raycastLayers = 1 << 9;	
-	private float GoodAngle;
+	private float signedRoll;
 	
 	private float surfIntSpeed = 2;
 
@@ -109,14 +109,14 @@ public class HoverBot : MonoBehaviour
 		
 		// Maps eulerAngles.z from 0..360 into a signed roll, so e.g. 350 becomes -10 and the
 		// clamps below work symmetrically.
-		if (transform.eulerAngles.z > 120) GoodAngle = transform.eulerAngles.z - 360;
-		else GoodAngle = transform.eulerAngles.z;
-		float angleMov = Mathf.Clamp(GoodAngle, -85, 85);
+		if (transform.eulerAngles.z > 120) signedRoll = transform.eulerAngles.z - 360;
+		else signedRoll = transform.eulerAngles.z;
+		float angleMov = Mathf.Clamp(signedRoll, -85, 85);
 		// Yaw torque fades with roll: 1 when level, 0.5 at 75 degrees, 0 at 150 or more.
-		float rotLerp = Mathf.InverseLerp(150, 0, GoodAngle * Mathf.Sign(GoodAngle));
+		float rotLerp = Mathf.InverseLerp(150, 0, signedRoll * Mathf.Sign(signedRoll));
 		// Self-righting torque runs at full strength only up to 20 degrees of roll and drops to 0
 		// at 33.
-		float rotLerpB = Mathf.InverseLerp(33, 20, GoodAngle * Mathf.Sign(GoodAngle));
+		float rotLerpB = Mathf.InverseLerp(33, 20, signedRoll * Mathf.Sign(signedRoll));
 		
 		if (!isBlockForce && hor != 0)
 		{
@@ -213,10 +213,10 @@ public class HoverBot : MonoBehaviour
 		
 		RelativeWaypointPosition = transform.InverseTransformPoint(new Vector3( waypoints[currentWaypoint].position.x ,transform.position.y, waypoints[currentWaypoint].position.z ));
 		Debug.DrawLine(transform.position, new Vector3( waypoints[currentWaypoint].position.x ,transform.position.y, waypoints[currentWaypoint].position.z ), Color.red);
-		float pup = 1;
+		float steerFactor = 1;
 		// At high speed the steer is amplified by a random factor to take corners harder.
-		if (hovVel > Random.Range(90,130)) pup = hovVel/Random.Range(30,100);
-		inputSteer = RelativeWaypointPosition.x / RelativeWaypointPosition.magnitude * pup;			
+		if (hovVel > Random.Range(90,130)) steerFactor = hovVel/Random.Range(30,100);
+		inputSteer = RelativeWaypointPosition.x / RelativeWaypointPosition.magnitude * steerFactor;			
 		
 		if (Mathf.Abs(inputSteer) < 0.6) inputTorque = RelativeWaypointPosition.z / RelativeWaypointPosition.magnitude - Mathf.Abs(inputSteer);
 		else inputTorque = Random.Range(-0.3f, -1);
