@@ -6,7 +6,7 @@ using UnityEngine;
 using static RaceScene;
 using Xunit;
 
-// Jobs 10 to 22: the scene's other objects, the HUD and the hover catalogue.
+// The scene's other objects, the HUD and the hover catalogue.
 public class ObjectTests
 {
 	static Camera Camera()

@@ -5,7 +5,7 @@ using UnityEngine;
 using static RaceScene;
 using Xunit;
 
-// Jobs 1 to 9 of the race: countdown, boost, engine sound, taps, checkpoints, finish and the bots.
+// The race: countdown, boost, engine sound, taps, checkpoints, finish and the bots.
 public class RaceTests
 {
 	static readonly Touch[] none = new Touch[0];
